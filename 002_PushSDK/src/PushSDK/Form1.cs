@@ -1,0 +1,121 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace PushSDK
+{
+    public partial class Form1 : Form
+    {
+        static string sn = "";
+
+        static int timeFromLastRequestSeconds = 0;
+
+        static string cardState = "";
+        static string state = "";
+
+        static int eventCode = 0;
+
+        static int eventAddress = 0;
+
+        static bool isButtonPressed = false;
+
+        private volatile bool openDoor1 = true;
+
+        public Form1()
+        {
+            InitializeComponent();
+        }
+
+        private void Form1_Load(object sender, EventArgs e)
+        {
+            StartServer();
+            txt_relay1.Text = "3";
+            txt_relay2.Text = "3";
+            txt_relay3.Text = "3";
+            txt_relay4.Text = "3";
+            txt_allRelay.Text = "3";
+
+            PushWrapper.GetInstance().onBoardEvent += OnBoardEvent;
+            PushWrapper.GetInstance().Start(8088);
+        }
+        private void OnBoardEvent(object sender, AccessControlEventArgs e)
+        {
+            this.Invoke(new Action(() =>
+            {
+                sn = e.message;
+                var action = e.action;
+                if (action == BoardActions.ButtonPressed)
+                {
+                    isButtonPressed = true;
+                    eventAddress = Int32.Parse(e.error);
+                }
+                else if (action == BoardActions.CardAppear)
+                {
+                    Console.WriteLine("Card appear: " + e.cardNumber);
+                }
+
+                state = "Connected";
+            }));
+        }
+        private void StartServer()
+        {
+            timer1.Start();
+        }
+
+        private void btn_relay1_Click(object sender, EventArgs e) { }
+        private void btn_relay2_Click(object sender, EventArgs e)
+        {
+        }
+        private void btn_relay3_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void btn_relay4_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void btn_allRelay_Click(object sender, EventArgs e)
+        {
+        }
+
+
+        private string GenerateRegistryCode()
+        {
+            var guid = Guid.NewGuid().ToString("N");
+            return guid.Substring(0, 10);
+        }
+
+        private void button2_Click(object sender, EventArgs e)
+        {
+            if (string.IsNullOrEmpty(sn))
+            {
+                MessageBox.Show("Device not connected yet!");
+                return;
+            }
+            ElsaFen.ZkControlService.Restart(sn);
+            return;
+        }
+
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            DateTime lastRequest = PushWrapper.GetInstance().GetLastRequestTime();
+
+            timeFromLastRequestSeconds = (int)(DateTime.Now - lastRequest).TotalSeconds;
+
+            if (timeFromLastRequestSeconds > (int)(5))
+            {
+                lbl_lastRequest.ForeColor = Color.Red;
+            }
+            else
+            {
+                lbl_lastRequest.ForeColor = Color.Green;
+            }
+
+            var unit = timeFromLastRequestSeconds <= 1 ? "second" : "seconds";
+            if (lastRequest != DateTime.MinValue)
+            {
+                lbl_lastRequest.Text = $"Last request: {lastRequest.ToString("dd/MM/yyyy HH:mm:ss")} ({timeFromLastRequestSeconds} {unit} ago)";
+            }
+        }
+    }
+}
