@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using TallaLor;
+using TGMTcs;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    static class Helpers
+    {
+        const BindingFlags Members = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        /// <summary>
+        /// Starts as Program.Main does, in a new folder of its own: config.ini, then the main window
+        /// with its new database.
+        /// </summary>
+        public static FormMain StartMain(params string[] configLines)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "tallalor-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            Directory.SetCurrentDirectory(dir);
+            File.WriteAllLines("config.ini", configLines);
+            TGMTini.GetInstance().LoadConfig("config.ini");
+            TGMTini.GetInstance().DefaultSection = "IDCardScanner";
+            FormMain form = new FormMain();
+            form.CreateControl();
+            return form;
+        }
+
+        public static T Get<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, Members).GetValue(owner);
+        }
+
+        public static object Call(object owner, string name, params object[] args)
+        {
+            return owner.GetType().GetMethod(name, Members).Invoke(owner, args);
+        }
+
+        /// <summary>
+        /// Presses OK on the message box that the action shows, as a user would.
+        /// </summary>
+        public static void AnswerMessageBox(Action action)
+        {
+            Timer timer = new Timer() { Interval = 200 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.Modal && form.GetType().Name.Contains("MessageBox"))
+                    {
+                        timer.Stop();
+                        form.Close();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            action();
+            timer.Dispose();
+        }
+    }
+}
