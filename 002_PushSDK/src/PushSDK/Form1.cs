@@ -42,19 +42,22 @@ namespace PushSDK
         {
             this.Invoke(new Action(() =>
             {
-                sn = e.message;
+                if (!string.IsNullOrEmpty(e.sn)) sn = e.sn;
                 var action = e.action;
                 if (action == BoardActions.ButtonPressed)
                 {
                     isButtonPressed = true;
-                    eventAddress = Int32.Parse(e.error);
+                    eventAddress = e.readerID;
+                    lbl_btn.Text = "Pressed  button: " + eventAddress;
                 }
                 else if (action == BoardActions.CardAppear)
                 {
                     Console.WriteLine("Card appear: " + e.cardNumber);
+                    lbl_cardNumber.Text = "Last card number: " + e.cardNumber;
                 }
 
-                state = "Connected";
+                state = action == BoardActions.BoardError ? e.error : "Connected";
+                lbl_state.Text = state;
             }));
         }
         private void StartServer()
@@ -62,20 +65,25 @@ namespace PushSDK
             timer1.Start();
         }
 
-        private void btn_relay1_Click(object sender, EventArgs e) { }
+        private void btn_relay1_Click(object sender, EventArgs e) { PushWrapper.GetInstance().OpenDoor(sn, 1, int.Parse(txt_relay1.Text)); }
         private void btn_relay2_Click(object sender, EventArgs e)
         {
+            PushWrapper.GetInstance().OpenDoor(sn, 2, int.Parse(txt_relay2.Text));
         }
         private void btn_relay3_Click(object sender, EventArgs e)
         {
+            PushWrapper.GetInstance().OpenDoor(sn, 3, int.Parse(txt_relay3.Text));
         }
 
         private void btn_relay4_Click(object sender, EventArgs e)
         {
+            PushWrapper.GetInstance().OpenDoor(sn, 4, int.Parse(txt_relay4.Text));
         }
 
         private void btn_allRelay_Click(object sender, EventArgs e)
         {
+            for (int relay = 1; relay <= 4; relay++)
+                PushWrapper.GetInstance().OpenDoor(sn, relay, int.Parse(txt_allRelay.Text));
         }
 
 
