@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using TallaLor;
@@ -27,8 +28,40 @@ namespace Tests
             TGMTini.GetInstance().LoadConfig("config.ini");
             TGMTini.GetInstance().DefaultSection = "IDCardScanner";
             FormMain form = new FormMain();
-            form.CreateControl();
+            IntPtr handle = form.Handle;
             return form;
+        }
+
+        public static PersonGroup AddGroup(string name)
+        {
+            PersonGroup group = new PersonGroup() { name = name };
+            group.Save();
+            return group;
+        }
+
+        public static Person AddPerson(string fullName, string state, PersonGroup group, int zkid = 0, string deviceSN = "")
+        {
+            Person person = new Person()
+            {
+                fullName = fullName,
+                fullName_ascii = TGMTutil.RemoveVNaccent(fullName),
+                state = state,
+                zkid = zkid,
+                deviceSN = deviceSN,
+                personGroup_id = group == null ? -1 : group.id,
+                personGroup = group == null ? "" : group.name,
+            };
+            person.Save();
+            return person;
+        }
+
+        /// <summary>
+        /// The names in the employees grid, in order.
+        /// </summary>
+        public static string[] ListedNames(FormMain form)
+        {
+            Application.DoEvents();
+            return Get<DataGridView>(form, "dgv_person").Rows.Cast<DataGridViewRow>().Select(row => (string)row.Cells[4].Value).ToArray();
         }
 
         public static T Get<T>(object owner, string name)

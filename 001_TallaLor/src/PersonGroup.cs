@@ -168,7 +168,7 @@ namespace TallaLor
 
         /// <summary>
         /// Booleans are written as 1/0 to match how the row constructor reads them back. The new id
-        /// is not read back after insert.
+        /// is read back after insert, so a later Save updates the same row.
         /// </summary>
         public int Save()
         {
@@ -190,6 +190,9 @@ namespace TallaLor
                     insertCommand.Parameters.AddWithValue("@second3", this.second3);
                     insertCommand.Parameters.AddWithValue("@second4", this.second4);
                     rows = insertCommand.ExecuteNonQuery();
+                    insertCommand.CommandText = "SELECT last_insert_rowid();";
+                    insertCommand.Parameters.Clear();
+                    this.id = (int)(long)insertCommand.ExecuteScalar();
                 }
             }
             else
