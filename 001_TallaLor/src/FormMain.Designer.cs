@@ -247,6 +247,7 @@ namespace TallaLor
             this.ForeColor = System.Drawing.Color.FromArgb(21, 66, 139);
             this.Name = "FormMain";
             this.Text = "TallaLor";
+            this.Load += new System.EventHandler(this.FormMain_Load);
             this.panel_top.ResumeLayout(false);
             this.panel_top.PerformLayout();
             this.tabControl1.ResumeLayout(false);

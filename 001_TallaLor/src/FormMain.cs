@@ -5,7 +5,10 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Media;
 using System.Windows.Forms;
+using ElsaFen;
+using PushSDK;
 using TGMTcs;
 
 namespace TallaLor
@@ -70,6 +73,103 @@ namespace TallaLor
             Program.host = ini.ReadValue("host", Program.host);
             Program.port = ini.ReadValue("port", Program.port);
             Program.secretKey = ini.ReadValue("secretKey", Program.secretKey);
+        }
+
+        /// <summary>
+        /// Listens to the boards on port 8088, as PushSDK's window does.
+        /// </summary>
+        private void FormMain_Load(object sender, EventArgs e)
+        {
+            PushWrapper.GetInstance().onBoardEvent += OnBoardEvent;
+            PushWrapper.GetInstance().Start(8088);
+        }
+
+        /// <summary>
+        /// Runs on the UI thread for every board request and for what PushWrapper makes of it.
+        /// </summary>
+        private void OnBoardEvent(object sender, AccessControlEventArgs e)
+        {
+            this.Invoke(new Action(() =>
+            {
+                if (!string.IsNullOrEmpty(e.sn) && !Program.sns.Contains(e.sn))
+                    Program.sns.Add(e.sn);
+                if (!string.IsNullOrEmpty(e.boardState))
+                    Program.boardState = e.boardState;
+                if (e.lastRequest != DateTime.MinValue)
+                    Program.lastRequestTime = e.lastRequest;
+                lbl_boardState.Text = Program.boardState + (Program.lastRequestTime == DateTime.MinValue ? "" : " " + Program.lastRequestTime.ToString("HH:mm:ss"));
+
+                if (e.action == BoardActions.BoardError)
+                    PrintError(e.error);
+                else if (e.action == BoardActions.Registry)
+                    OnRegistry(e);
+                else if (e.action == BoardActions.Query && e.TableName == "user")
+                    OnUserTable(e);
+                else if (e.action == BoardActions.Checkin)
+                    OnCheckin(e);
+            }));
+        }
+
+        /// <summary>
+        /// Saves the board, named by its ~DeviceName when new, and asks it for its users.
+        /// </summary>
+        void OnRegistry(AccessControlEventArgs e)
+        {
+            Device device = DeviceMgr.GetDeviceBySN(e.sn) ?? new Device(e.sn, e.deviceName, DateTime.Now);
+            device.lastRequest = DateTime.Now;
+            device.Save();
+            LoadDevices();
+            PushWrapper.GetInstance().QueryRecord(e.sn, ZkPushTable.User);
+        }
+
+        /// <summary>
+        /// Each user of the board (pin, name) becomes, or updates, the employee with that zkid on it.
+        /// </summary>
+        void OnUserTable(AccessControlEventArgs e)
+        {
+            Program.queryResult = e.QueryData;
+            foreach (Dictionary<string, string> user in e.QueryData.Where(u => u.ContainsKey("pin")))
+            {
+                Person person = PersonMgr.GetPersonByZkIDAndDeviceSN(user["pin"], e.sn) ?? new Person() { zkid = int.Parse(user["pin"]), deviceSN = e.sn };
+                user.TryGetValue("name", out string name);
+                person.fullName = name;
+                person.fullName_ascii = TGMTutil.RemoveVNaccent(name);
+                person.Save();
+            }
+            LoadPersonList();
+        }
+
+        /// <summary>
+        /// The employee goes in, or out when in; the relays of their group open on that board.
+        /// </summary>
+        void OnCheckin(AccessControlEventArgs e)
+        {
+            Person person = PersonMgr.GetPersonByZkIDAndDeviceSN(e.userID, e.sn);
+            if (person == null)
+            {
+                PrintError("Không có nhân viên mã " + e.userID + " trên thiết bị " + e.sn);
+                return;
+            }
+            person.state = person.state == States.Vao ? States.Ra : States.Vao;
+            person.count += 1;
+            person.lastTimeAppear = DateTime.Now;
+            person.Save();
+            new Appear(person.id, person.state, person.lastTimeAppear).Save();
+            PrintMessage(person.fullName + ": " + person.state + " " + person.lastTimeAppear.ToString("HH:mm:ss"));
+            LoadPersonList();
+            if (Program.enableBeep)
+                SystemSounds.Beep.Play();
+
+            PersonGroup group = m_groups.FirstOrDefault(g => g.id == person.personGroup_id);
+            if (group == null)
+                return;
+            if (group.relay1) PushWrapper.GetInstance().OpenDoor(e.sn, 1, group.second1);
+            if (group.relay2) PushWrapper.GetInstance().OpenDoor(e.sn, 2, group.second2);
+            if (group.relay3) PushWrapper.GetInstance().OpenDoor(e.sn, 3, group.second3);
+            if (group.relay4) PushWrapper.GetInstance().OpenDoor(e.sn, 4, group.second4);
+            // Shown once the board has been answered.
+            if (group.warning)
+                BeginInvoke(new Action(() => MessageBox.Show(person.fullName + " (" + group.name + "): " + person.state, "Cảnh báo", MessageBoxButtons.OK, MessageBoxIcon.Warning)));
         }
 
         private void btn_option_Click(object sender, EventArgs e)

@@ -1,5 +1,7 @@
 using AForge.Video.DirectShow;
+using PushSDK;
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using TGMTcs;
 
@@ -144,22 +146,32 @@ namespace TallaLor
 
         private void btn_relay1_Click(object sender, EventArgs e)
         {
-            
+            TestRelay(1);
         }
 
         private void btn_relay2_Click(object sender, EventArgs e)
         {
-            
+            TestRelay(2);
         }
 
         private void btn_relay3_Click(object sender, EventArgs e)
         {
-            
+            TestRelay(3);
         }
 
         private void btn_relay4_Click(object sender, EventArgs e)
         {
-            
+            TestRelay(4);
+        }
+
+        /// <summary>
+        /// Opens the relay on every connected board for 3 seconds, the default of PushSDK's window;
+        /// with no board, PushWrapper reports that none is connected.
+        /// </summary>
+        void TestRelay(int relay)
+        {
+            foreach (string sn in Program.sns.DefaultIfEmpty(""))
+                PushWrapper.GetInstance().OpenDoor(sn, relay, 3);
         }
 
         private void chk_autoCheckout_CheckedChanged(object sender, EventArgs e)

@@ -52,6 +52,5 @@ CREATE TABLE IF NOT EXISTS Appear(
     id INTEGER PRIMARY KEY AUTOINCREMENT,
     person_id INTEGER,
     state TEXT,
-    time TEXT,
-    isDeleted INTEGER DEFAULT 0
+    time TEXT
 );
