@@ -19,6 +19,8 @@ namespace TallaLor
             this.panel_top = new System.Windows.Forms.Panel();
             this.btn_option = new TGMTcontrols.DefaultButton();
             this.txt_search = new System.Windows.Forms.TextBox();
+            this.btn_checkout = new TGMTcontrols.DefaultButton();
+            this.timer_schedule = new System.Windows.Forms.Timer(this.components);
             this.cb_state = new System.Windows.Forms.ComboBox();
             this.clb_groups = new System.Windows.Forms.CheckedListBox();
             this.tabControl1 = new System.Windows.Forms.TabControl();
@@ -49,6 +51,7 @@ namespace TallaLor
             // 
             this.panel_top.Controls.Add(this.txt_search);
             this.panel_top.Controls.Add(this.cb_state);
+            this.panel_top.Controls.Add(this.btn_checkout);
             this.panel_top.Controls.Add(this.btn_option);
             this.panel_top.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel_top.Location = new System.Drawing.Point(0, 0);
@@ -72,6 +75,24 @@ namespace TallaLor
             this.btn_option.TabIndex = 0;
             this.btn_option.Text = "Option";
             this.btn_option.Click += new System.EventHandler(this.btn_option_Click);
+            // 
+            // btn_checkout
+            // 
+            this.btn_checkout.Active1 = System.Drawing.Color.DodgerBlue;
+            this.btn_checkout.Dock = System.Windows.Forms.DockStyle.Right;
+            this.btn_checkout.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Bold);
+            this.btn_checkout.ForeColor = System.Drawing.Color.White;
+            this.btn_checkout.Inactive1 = System.Drawing.Color.DeepSkyBlue;
+            this.btn_checkout.Name = "btn_checkout";
+            this.btn_checkout.Size = new System.Drawing.Size(110, 46);
+            this.btn_checkout.TabIndex = 5;
+            this.btn_checkout.Text = "Cho về";
+            this.btn_checkout.Click += new System.EventHandler(this.btn_checkout_Click);
+            // 
+            // timer_schedule
+            // 
+            this.timer_schedule.Interval = 5000;
+            this.timer_schedule.Tick += new System.EventHandler(this.timer_schedule_Tick);
             // 
             // txt_search
             // 
@@ -264,6 +285,8 @@ namespace TallaLor
 
         private System.Windows.Forms.Panel panel_top;
         private TGMTcontrols.DefaultButton btn_option;
+        private TGMTcontrols.DefaultButton btn_checkout;
+        private System.Windows.Forms.Timer timer_schedule;
         private System.Windows.Forms.TextBox txt_search;
         private System.Windows.Forms.ComboBox cb_state;
         private System.Windows.Forms.CheckedListBox clb_groups;

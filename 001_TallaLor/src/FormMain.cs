@@ -6,6 +6,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Media;
+using System.Text;
 using System.Windows.Forms;
 using ElsaFen;
 using PushSDK;
@@ -17,6 +18,7 @@ namespace TallaLor
     {
         static FormMain m_instance = null;
         BindingList<PersonGroup> m_groups;
+        DateTime m_lastCheckoutDay, m_lastReportDay;
         DataGridViewComboBoxColumn col_group = new DataGridViewComboBoxColumn() { HeaderText = "Phân nhóm" };
 
         /// <summary>
@@ -82,6 +84,7 @@ namespace TallaLor
         {
             PushWrapper.GetInstance().onBoardEvent += OnBoardEvent;
             PushWrapper.GetInstance().Start(8088);
+            timer_schedule.Start();
         }
 
         /// <summary>
@@ -170,6 +173,56 @@ namespace TallaLor
             // Shown once the board has been answered.
             if (group.warning)
                 BeginInvoke(new Action(() => MessageBox.Show(person.fullName + " (" + group.name + "): " + person.state, "Cảnh báo", MessageBoxButtons.OK, MessageBoxIcon.Warning)));
+        }
+
+        private void btn_checkout_Click(object sender, EventArgs e)
+        {
+            Checkout();
+        }
+
+        /// <summary>
+        /// Everyone in goes out as RaNgoaiLe, and so does their last Appear.
+        /// </summary>
+        void Checkout()
+        {
+            PrintMessage("Đã cho về " + PersonMgr.CheckoutPersons() + " nhân viên");
+            LoadPersonList();
+        }
+
+        private void timer_schedule_Tick(object sender, EventArgs e)
+        {
+            RunSchedule(DateTime.Now);
+        }
+
+        /// <summary>
+        /// The checkout and the report run at their minute when switched on, once a day each.
+        /// </summary>
+        void RunSchedule(DateTime now)
+        {
+            if (Program.autoCheckout && now.Hour == Program.checkoutHour && now.Minute == Program.checkoutMinute && m_lastCheckoutDay != now.Date)
+            {
+                m_lastCheckoutDay = now.Date;
+                Checkout();
+            }
+            if (Program.enableDailyReport && now.Hour == Program.reportHour && now.Minute == Program.reportMinute && m_lastReportDay != now.Date)
+            {
+                m_lastReportDay = now.Date;
+                WriteReport(now);
+            }
+        }
+
+        /// <summary>
+        /// The employees grid's header and every employee's row, as CSV in UTF-8 with a BOM, which
+        /// Excel opens; the file is named for the day, in outputDir, made if missing.
+        /// </summary>
+        void WriteReport(DateTime day)
+        {
+            Directory.CreateDirectory(Program.outputDir);
+            string path = Path.Combine(Program.outputDir, day.ToString("yyyy-MM-dd") + ".csv");
+            IEnumerable<string[]> rows = new[] { dgv_person.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray() }
+                .Concat(PersonMgr.LoadPersons(null, "", "").Select(person => person.ToArray()));
+            File.WriteAllLines(path, rows.Select(row => string.Join(",", row.Select(cell => "\"" + (cell ?? "").Replace("\"", "\"\"") + "\""))), new UTF8Encoding(true));
+            PrintMessage("Đã xuất báo cáo " + path);
         }
 
         private void btn_option_Click(object sender, EventArgs e)
