@@ -25,6 +25,7 @@ namespace Tests
             Directory.CreateDirectory(dir);
             Directory.SetCurrentDirectory(dir);
             File.WriteAllLines("config.ini", configLines);
+            Program.online = false;
             TGMTini.GetInstance().LoadConfig("config.ini");
             TGMTini.GetInstance().DefaultSection = "IDCardScanner";
             FormMain form = new FormMain();

@@ -20,6 +20,7 @@ namespace TallaLor
             this.btn_option = new TGMTcontrols.DefaultButton();
             this.txt_search = new System.Windows.Forms.TextBox();
             this.btn_checkout = new TGMTcontrols.DefaultButton();
+            this.btn_sync = new TGMTcontrols.DefaultButton();
             this.timer_schedule = new System.Windows.Forms.Timer(this.components);
             this.cb_state = new System.Windows.Forms.ComboBox();
             this.clb_groups = new System.Windows.Forms.CheckedListBox();
@@ -51,6 +52,7 @@ namespace TallaLor
             // 
             this.panel_top.Controls.Add(this.txt_search);
             this.panel_top.Controls.Add(this.cb_state);
+            this.panel_top.Controls.Add(this.btn_sync);
             this.panel_top.Controls.Add(this.btn_checkout);
             this.panel_top.Controls.Add(this.btn_option);
             this.panel_top.Dock = System.Windows.Forms.DockStyle.Top;
@@ -88,6 +90,19 @@ namespace TallaLor
             this.btn_checkout.TabIndex = 5;
             this.btn_checkout.Text = "Cho về";
             this.btn_checkout.Click += new System.EventHandler(this.btn_checkout_Click);
+            // 
+            // btn_sync
+            // 
+            this.btn_sync.Active1 = System.Drawing.Color.DodgerBlue;
+            this.btn_sync.Dock = System.Windows.Forms.DockStyle.Right;
+            this.btn_sync.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Bold);
+            this.btn_sync.ForeColor = System.Drawing.Color.White;
+            this.btn_sync.Inactive1 = System.Drawing.Color.DeepSkyBlue;
+            this.btn_sync.Name = "btn_sync";
+            this.btn_sync.Size = new System.Drawing.Size(110, 46);
+            this.btn_sync.TabIndex = 6;
+            this.btn_sync.Text = "Đồng bộ";
+            this.btn_sync.Click += new System.EventHandler(this.btn_sync_Click);
             // 
             // timer_schedule
             // 
@@ -286,6 +301,7 @@ namespace TallaLor
         private System.Windows.Forms.Panel panel_top;
         private TGMTcontrols.DefaultButton btn_option;
         private TGMTcontrols.DefaultButton btn_checkout;
+        private TGMTcontrols.DefaultButton btn_sync;
         private System.Windows.Forms.Timer timer_schedule;
         private System.Windows.Forms.TextBox txt_search;
         private System.Windows.Forms.ComboBox cb_state;

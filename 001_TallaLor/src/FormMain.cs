@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Data.SQLite;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -9,6 +10,7 @@ using System.Media;
 using System.Text;
 using System.Windows.Forms;
 using ElsaFen;
+using Newtonsoft.Json.Linq;
 using PushSDK;
 using TGMTcs;
 
@@ -85,6 +87,58 @@ namespace TallaLor
             PushWrapper.GetInstance().onBoardEvent += OnBoardEvent;
             PushWrapper.GetInstance().Start(8088);
             timer_schedule.Start();
+            Sync();
+        }
+
+        private void btn_sync_Click(object sender, EventArgs e)
+        {
+            Sync();
+        }
+
+        /// <summary>
+        /// When online, adds the server's groups (by name, keeping their pk) and boards (by sn) that
+        /// the local database lacks.
+        /// </summary>
+        void Sync()
+        {
+            if (!Program.online)
+                return;
+            PersonGroupMgr.LoadPersonGroupAPI(OnAnswer(records =>
+            {
+                foreach (JObject record in records.Where(r => PersonGroupMgr.FindPersonGroup(r.Value<string>("name")) == null))
+                {
+                    PersonGroup group = new PersonGroup() { name = record.Value<string>("name") };
+                    group.Save();
+                    using (SQLiteCommand command = new SQLiteCommand("UPDATE PersonGroup SET pk=@pk WHERE id=@id", TGMTsqlite.GetInstance().GetConnection()))
+                    {
+                        command.Parameters.AddWithValue("@pk", record.SelectToken("_id.$oid").ToString());
+                        command.Parameters.AddWithValue("@id", group.id);
+                        command.ExecuteNonQuery();
+                    }
+                }
+                LoadGroups();
+            }));
+            DeviceMgr.LoadDeviceAPI(OnAnswer(records =>
+            {
+                foreach (JObject record in records.Where(r => DeviceMgr.GetDeviceBySN(r.Value<string>("sn")) == null))
+                    new Device(record.Value<string>("sn"), record.Value<string>("name"), DateTime.Now).Save();
+                LoadDevices();
+            }));
+        }
+
+        /// <summary>
+        /// A callback for the web API: a failed call is said in the status line, an answered one
+        /// hands its records on.
+        /// </summary>
+        Action<int, string> OnAnswer(Action<JArray> handle = null)
+        {
+            return (status, body) =>
+            {
+                if (status != 200)
+                    PrintError("Máy chủ báo lỗi " + status + ": " + body);
+                else if (handle != null)
+                    handle(JArray.Parse(body));
+            };
         }
 
         /// <summary>
@@ -134,10 +188,13 @@ namespace TallaLor
             foreach (Dictionary<string, string> user in e.QueryData.Where(u => u.ContainsKey("pin")))
             {
                 Person person = PersonMgr.GetPersonByZkIDAndDeviceSN(user["pin"], e.sn) ?? new Person() { zkid = int.Parse(user["pin"]), deviceSN = e.sn };
+                bool isNew = person.id == -1;
                 user.TryGetValue("name", out string name);
                 person.fullName = name;
                 person.fullName_ascii = TGMTutil.RemoveVNaccent(name);
                 person.Save();
+                if (isNew && Program.online)
+                    person.AddPersonAPI(null, null, OnAnswer());
             }
             LoadPersonList();
         }
@@ -231,14 +288,23 @@ namespace TallaLor
         }
 
         /// <summary>
-        /// Search, state and groups are ANDed; no group ticked means every group.
+        /// Search, state and groups are ANDed; no group ticked means every group. Online, the list
+        /// is the server's persons found for the search text.
         /// </summary>
         void LoadPersonList()
         {
             List<int> groupIDs = clb_groups.CheckedItems.Cast<PersonGroup>().Select(g => g.id).ToList();
             string state = cb_state.SelectedIndex > 0 ? cb_state.Text : "";
             dgv_person.Rows.Clear();
-            foreach (Person person in PersonMgr.LoadPersons(groupIDs, state, txt_search.Text))
+            if (Program.online)
+                PersonMgr.FindPersonAPI(txt_search.Text, OnAnswer(records => ShowPersons(records.Cast<JObject>().Select(record => new Person(record)))));
+            else
+                ShowPersons(PersonMgr.LoadPersons(groupIDs, state, txt_search.Text));
+        }
+
+        void ShowPersons(IEnumerable<Person> persons)
+        {
+            foreach (Person person in persons)
                 dgv_person.Rows[dgv_person.Rows.Add(person.ToArray())].Tag = person;
             dgv_person.AutoResizeColumns();
         }
@@ -308,7 +374,12 @@ namespace TallaLor
             PersonGroup group = m_groups.FirstOrDefault(g => g.name == (string)dgv_person.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             person.personGroup = group == null ? "" : group.name;
             person.personGroup_id = group == null ? -1 : group.id;
-            person.Save();
+            person.personGroup_pk = group == null ? "" : group.pk;
+            // A person listed from the server has its pk and is saved there.
+            if (person.pk != null)
+                person.UpdatePersonAPI(OnAnswer());
+            else
+                person.Save();
         }
 
         private void dgv_person_DataError(object sender, DataGridViewDataErrorEventArgs e)

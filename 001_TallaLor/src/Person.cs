@@ -119,11 +119,10 @@ namespace TallaLor
             this.gender = obj.GetValue("gender").ToString();
             this.address = obj.GetValue("address").ToString();
 
-            JToken jIssueDate;
-            if (obj.TryGetValue("issuedDate", out jIssueDate) && jIssueDate != null)
+            JToken jLastTimeAppear;
+            // Read like birthday; when absent, lastTimeAppear stays DateTime.MinValue.
+            if (obj.TryGetValue("lastTimeAppear", out jLastTimeAppear) && jLastTimeAppear != null)
             {
-                // The check looks at issuedDate but the value is read from lastTimeAppear.$date,
-                // so both must be present.
                 this.lastTimeAppear = ChangeStringToDate(obj.SelectToken("lastTimeAppear.$date").ToString());
             }
             this.personGroup = obj.GetValue("groupName").ToString();

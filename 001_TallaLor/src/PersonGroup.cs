@@ -152,6 +152,7 @@ namespace TallaLor
         public PersonGroup(DataRow row)
         {
             this.id = Convert.ToInt32(row["id"].ToString());
+            this.pk = row["pk"].ToString();
             this.name = row["name"].ToString();
             this.warning = row["warning"] != DBNull.Value && Convert.ToInt32(row["warning"]) == 1;
             this.relay1 = row["relay1"] != DBNull.Value && Convert.ToInt32(row["relay1"]) == 1;
