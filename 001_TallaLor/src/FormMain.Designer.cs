@@ -128,6 +128,7 @@ namespace TallaLor
             "Ra"});
             this.cb_state.Location = new System.Drawing.Point(324, 10);
             this.cb_state.Name = "cb_state";
+            this.cb_state.SelectedIndex = 0;
             this.cb_state.Size = new System.Drawing.Size(120, 28);
             this.cb_state.TabIndex = 2;
             this.cb_state.SelectedIndexChanged += new System.EventHandler(this.cb_state_SelectedIndexChanged);

@@ -44,7 +44,6 @@ namespace TallaLor
             foreach (string header in new[] { "id", "zkid", "CCCD", "CMND", "Họ và tên", "Ngày sinh", "Giới tính", "Địa chỉ", "Lần cuối", "Số lần", "Điện thoại", "Trạng thái" })
                 dgv_person.Columns[dgv_person.Columns.Add(header, header)].ReadOnly = true;
             dgv_person.Columns.Add(col_group);
-            cb_state.SelectedIndex = 0;
             LoadGroups();
             LoadDevices();
         }
