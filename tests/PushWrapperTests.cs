@@ -15,25 +15,24 @@ namespace Tests
     /// <summary>
     /// A board talking to PushWrapper over loopback HTTP, as NOTES.md plays it with curl.
     /// </summary>
-    public class PushWrapperTests : IDisposable
+    public class PushWrapperTests
     {
-        static int s_port = 18090;
-        readonly PushWrapper wrapper = new PushWrapper();
-        readonly List<AccessControlEventArgs> events = new List<AccessControlEventArgs>();
-        readonly string url;
+        // One listener for all the tests, as the program has: PushWrapper.Stop aborts the
+        // listening thread, which Mono does not survive reliably.
+        static readonly PushWrapper wrapper = new PushWrapper();
+        static readonly List<AccessControlEventArgs> events = new List<AccessControlEventArgs>();
+        const string url = "http://127.0.0.1:18091/iclock/";
         readonly string sn = "SN" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        static PushWrapperTests()
+        {
+            wrapper.onBoardEvent += (sender, e) => { lock (events) events.Add(e); };
+            wrapper.Start(18091);
+        }
 
         public PushWrapperTests()
         {
-            int port = Interlocked.Increment(ref s_port);
-            url = "http://127.0.0.1:" + port + "/iclock/";
-            wrapper.onBoardEvent += (sender, e) => { lock (events) events.Add(e); };
-            wrapper.Start(port);
-        }
-
-        public void Dispose()
-        {
-            wrapper.Stop();
+            lock (events) events.Clear();
         }
 
         string Post(string path, string body)
