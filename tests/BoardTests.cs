@@ -68,6 +68,8 @@ namespace Tests
             PersonGroup group = new PersonGroup() { name = "Kho", relay2 = true, second2 = 5, relay4 = true, second4 = 7 };
             group.Save();
             Person person = Helpers.AddPerson("Nguyễn Văn An", "", group, 5, sn);
+            person.note = "Ca sáng";
+            person.Save();
             Helpers.Call(form, "LoadGroups");
 
             Raise(form, new AccessControlEventArgs() { action = BoardActions.Checkin, pin = "20261213080000-5.jpg", userID = "5" });
@@ -84,6 +86,7 @@ namespace Tests
             Assert.Equal(2, person.count);
             Assert.Equal(States.Ra, AppearMgr.GetLastAppear(person.id).state);
             Assert.Equal(2, Commands().Count);
+            Assert.Equal("Ca sáng", person.note);
         }
 
         [Fact]
@@ -105,8 +108,14 @@ namespace Tests
         {
             Program.sns.Clear();
             Program.sns.Add(sn);
-            Helpers.Call(new FormOption(), "btn_relay3_Click", null, EventArgs.Empty);
-            Assert.Equal(new[] { "CONTROL DEVICE 01030103" }, Commands());
+            using (FormOption option = new FormOption())
+            {
+                option.Show();
+                Helpers.Get<Button>(option, "btn_relay3").PerformClick();
+                Assert.Equal(new[] { "CONTROL DEVICE 01030103" }, Commands());
+                // A test leaves the options open and unsaved.
+                Assert.Equal(DialogResult.None, option.DialogResult);
+            }
         }
     }
 }

@@ -48,7 +48,7 @@ namespace TallaLor
         public static Device GetDeviceBySN(string sn)
         {
             string safeSn = (sn ?? "").Replace("'", "''");
-            string sqlStr = string.Format(@"select * from Device where isDeleted='0' and sn='"+ safeSn + "'");
+            string sqlStr = string.Format(@"select * from Device where isDeleted='0' and sn='{0}'", safeSn);
             DataSet ds = TGMTsqlite.GetInstance().LoadData(sqlStr);
             if (ds == null) return null;
             DataTable dt = ds.Tables[0];
@@ -70,7 +70,7 @@ namespace TallaLor
         public static Device FindDevice(string name)
         {
             string safeName = (name ?? "").Replace("'", "''");
-            string sqlStr = string.Format(@"select * from Device where isDeleted='0' and name='" + safeName + "' COLLATE NOCASE");
+            string sqlStr = string.Format(@"select * from Device where isDeleted='0' and name='{0}' COLLATE NOCASE", safeName);
             DataSet ds = TGMTsqlite.GetInstance().LoadData(sqlStr);
             if (ds == null) return null;
             DataTable dt = ds.Tables[0];

@@ -182,7 +182,7 @@ namespace TallaLor
             this.btn_relay4.Active1 = System.Drawing.Color.DodgerBlue;
             this.btn_relay4.Active2 = System.Drawing.Color.DeepSkyBlue;
             this.btn_relay4.BackColor = System.Drawing.Color.Transparent;
-            this.btn_relay4.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btn_relay4.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btn_relay4.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Bold);
             this.btn_relay4.ForeColor = System.Drawing.Color.White;
             this.btn_relay4.Icon = null;
@@ -206,7 +206,7 @@ namespace TallaLor
             this.btn_relay3.Active1 = System.Drawing.Color.DodgerBlue;
             this.btn_relay3.Active2 = System.Drawing.Color.DeepSkyBlue;
             this.btn_relay3.BackColor = System.Drawing.Color.Transparent;
-            this.btn_relay3.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btn_relay3.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btn_relay3.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Bold);
             this.btn_relay3.ForeColor = System.Drawing.Color.White;
             this.btn_relay3.Icon = null;
@@ -230,7 +230,7 @@ namespace TallaLor
             this.btn_relay2.Active1 = System.Drawing.Color.DodgerBlue;
             this.btn_relay2.Active2 = System.Drawing.Color.DeepSkyBlue;
             this.btn_relay2.BackColor = System.Drawing.Color.Transparent;
-            this.btn_relay2.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btn_relay2.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btn_relay2.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Bold);
             this.btn_relay2.ForeColor = System.Drawing.Color.White;
             this.btn_relay2.Icon = null;
@@ -254,7 +254,7 @@ namespace TallaLor
             this.btn_relay1.Active1 = System.Drawing.Color.DodgerBlue;
             this.btn_relay1.Active2 = System.Drawing.Color.DeepSkyBlue;
             this.btn_relay1.BackColor = System.Drawing.Color.Transparent;
-            this.btn_relay1.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btn_relay1.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btn_relay1.Font = new System.Drawing.Font("Segoe UI", 12F, System.Drawing.FontStyle.Bold);
             this.btn_relay1.ForeColor = System.Drawing.Color.White;
             this.btn_relay1.Icon = null;

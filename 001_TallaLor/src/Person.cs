@@ -92,7 +92,7 @@ namespace TallaLor
             this.personGroup_id = int.Parse(row["personGroup_id"].ToString());
             this.personGroup = row["personGroup"].ToString();
             this.avatar = row["avatar"].ToString();
-       
+            this.note = row["note"].ToString();
         }
 
 
@@ -209,15 +209,18 @@ namespace TallaLor
             insertCommand.Parameters.AddWithValue("@deviceSN", this.deviceSN);
 
 
-            insertCommand.ExecuteNonQuery();
-      
-            // Reads the new rowid on the same connection right after the insert, so later Saves
-            // update this row.
-            if (this.id == -1)
+            using (insertCommand)
             {
-                insertCommand.CommandText = "SELECT last_insert_rowid();";
-                insertCommand.Parameters.Clear();
-                this.id = (int)(Int64)insertCommand.ExecuteScalar();
+                insertCommand.ExecuteNonQuery();
+
+                // Reads the new rowid on the same connection right after the insert, so later Saves
+                // update this row.
+                if (this.id == -1)
+                {
+                    insertCommand.CommandText = "SELECT last_insert_rowid();";
+                    insertCommand.Parameters.Clear();
+                    this.id = (int)(Int64)insertCommand.ExecuteScalar();
+                }
             }
         }
 

@@ -65,7 +65,7 @@ namespace TallaLor
         public static PersonGroup FindPersonGroup(string name)
         {
             string safeName = (name ?? "").Replace("'", "''");
-            string sqlStr = string.Format(@"select * from PersonGroup where isDeleted='0' and name='"+safeName+"' COLLATE NOCASE");
+            string sqlStr = string.Format(@"select * from PersonGroup where isDeleted='0' and name='{0}' COLLATE NOCASE", safeName);
             DataSet ds = TGMTcs.TGMTsqlite.GetInstance().LoadData(sqlStr);
             if (ds == null) return null;
             DataTable dt = ds.Tables[0];

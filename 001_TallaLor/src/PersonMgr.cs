@@ -100,11 +100,11 @@ namespace TallaLor
         {
             string safeSearch = (search ?? "").Replace("'", "''");
             // The OR terms are not bracketed.
-            string sqlStr = string.Format(@"select * from Person where CCCD like '%" + safeSearch + "%'" +
-                "or CMND like '%" + safeSearch + "%'" +
-                "or phone like '%" + safeSearch + "%'" +
-                "or fullName like '%" + safeSearch + "%'" +
-                "or zkid like '%" + safeSearch + "%'");
+            string sqlStr = string.Format(@"select * from Person where CCCD like '%{0}%'" +
+                "or CMND like '%{0}%'" +
+                "or phone like '%{0}%'" +
+                "or fullName like '%{0}%'" +
+                "or zkid like '%{0}%'", safeSearch);
             DataSet ds = TGMTsqlite.GetInstance().LoadData(sqlStr);
             if (ds == null)
             {
