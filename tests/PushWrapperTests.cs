@@ -64,6 +64,7 @@ namespace Tests
         [Fact]
         public void RegistryThenPushThenAQueuedCommandDeliveredOnce()
         {
+            Assert.Contains("PushVersion=\r\n", Post("push", ""));
             Assert.StartsWith("RegistryCode=", Post("registry", "~DeviceName=Gate1,PushVersion=3.1.2"));
             AccessControlEventArgs registry = Raised(BoardActions.Registry);
             Assert.Equal(sn, registry.sn);

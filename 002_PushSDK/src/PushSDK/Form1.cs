@@ -110,7 +110,7 @@ namespace PushSDK
 
             timeFromLastRequestSeconds = (int)(DateTime.Now - lastRequest).TotalSeconds;
 
-            if (timeFromLastRequestSeconds > (int)(5))
+            if (lastRequest == DateTime.MinValue || timeFromLastRequestSeconds > (int)(5))
             {
                 lbl_lastRequest.ForeColor = Color.Red;
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -21,10 +22,10 @@ namespace PushSDK
         public PushWrapper() { }
 
         private static PushWrapper _instance = null;
-        private static Dictionary<string, string> registryCodes = new Dictionary<string, string>();
-        private static Dictionary<string, string> sessionIDs = new Dictionary<string, string>();
+        private static ConcurrentDictionary<string, string> registryCodes = new ConcurrentDictionary<string, string>();
+        private static ConcurrentDictionary<string, string> sessionIDs = new ConcurrentDictionary<string, string>();
 
-        private static Dictionary<string, Dictionary<string, string>> deviceRegistryDatas = new Dictionary<string, Dictionary<string, string>>();
+        private static ConcurrentDictionary<string, Dictionary<string, string>> deviceRegistryDatas = new ConcurrentDictionary<string, Dictionary<string, string>>();
 
         private HttpListener _listener;
         private Thread _listenerThread;
@@ -151,6 +152,8 @@ namespace PushSDK
             }
             catch (Exception ex)
             {
+                // A failed handler still answers, so the board does not wait for its timeout.
+                try { ctx.Response.StatusCode = 500; ctx.Response.Close(); } catch { ctx.Response.Abort(); }
                 if (onBoardEvent != null)
                 {
                     var onBoardErrorTemp = new AccessControlEventArgs();
@@ -209,7 +212,7 @@ namespace PushSDK
             onBoardRegistry.boardState = state;
             onBoardRegistry.sn = serial;
             onBoardRegistry.deviceName = boardName;
-            onBoardEvent(this, onBoardRegistry);
+            onBoardEvent?.Invoke(this, onBoardRegistry);
         }
 
         static void HandlePushInit(HttpListenerRequest req, HttpListenerResponse res)
@@ -219,14 +222,19 @@ namespace PushSDK
             string configInfo = "";
             configInfo = $"ServerVersion=0.0.1\r\n";
             configInfo += $"ServerName=Alrolor\r\n";
-            configInfo += $"PushVersion={deviceRegistryDatas[serial]["PushVersion"]}\r\n";
+            // A board that pushes before it registers gets the configuration with these left empty.
+            deviceRegistryDatas.TryGetValue(serial, out var registryData);
+            string pushVersion = null;
+            registryData?.TryGetValue("PushVersion", out pushVersion);
+            sessionIDs.TryGetValue(serial, out var sessionID);
+            configInfo += $"PushVersion={pushVersion}\r\n";
             configInfo += $"ErrorDelay=60\r\n";
             configInfo += $"RequestDelay=2\r\n";
             configInfo += $"TransTimes=00:00;14:00\r\n";
             configInfo += $"TransInterval=1\r\n";
             configInfo += $"TransTables=User Transaction\r\n";
             configInfo += $"Realtime=1\r\n";
-            configInfo += $"SessionID=" + sessionIDs[serial] + "\r\n";
+            configInfo += $"SessionID=" + sessionID + "\r\n";
             configInfo += $"TimeoutSec=10\r\n";
 
             var bytes = Encoding.UTF8.GetBytes(configInfo);
@@ -328,7 +336,7 @@ namespace PushSDK
                     var userID = "";
 
                     var lines = body.Split(new[] { '\t' });
-                    pin = lines.FirstOrDefault(p => p.StartsWith("pin="))?.Substring("pin=".Length);
+                    pin = lines.FirstOrDefault(p => p.StartsWith("pin="))?.Substring("pin=".Length) ?? "";
                     imgBase64 = lines.FirstOrDefault(p => p.StartsWith("photo="))?.Substring("photo=".Length);
                     if (pin.Contains(".jpg"))
                     {
@@ -348,7 +356,7 @@ namespace PushSDK
                     accessControlEventArgs.userID = userID;
                     accessControlEventArgs.boardState = state;
                     accessControlEventArgs.sn = serialNumber;
-                    onBoardEvent(this, accessControlEventArgs);
+                    onBoardEvent?.Invoke(this, accessControlEventArgs);
                 }
 
                 if (body.Contains("Return=") && body.Contains("ID="))
@@ -474,7 +482,9 @@ namespace PushSDK
             var tableName = req.QueryString["tablename"] ?? "user";
             var serialNumber = req.QueryString["SN"] ?? "";
 
-            var body = new StreamReader(req.InputStream, req.ContentEncoding).ReadToEnd();
+            string body;
+            using (StreamReader reader = new StreamReader(req.InputStream, req.ContentEncoding))
+                body = reader.ReadToEnd();
 
             if (queryType == "count")
             {
