@@ -23,15 +23,6 @@ namespace Tests
             Helpers.Call(form, "OnBoardEvent", PushWrapper.GetInstance(), e);
         }
 
-        List<string> Commands()
-        {
-            List<string> commands = new List<string>();
-            ZkPushCommand command;
-            while (ZkPushCommandQueue.TryDequeue(sn, out command))
-                commands.Add(command.BuildPlainCommand().Split(new[] { ':' }, 3)[2]);
-            return commands;
-        }
-
         static Dictionary<string, string> User(string pin, string name)
         {
             return new Dictionary<string, string>() { { "pin", pin }, { "name", name }, { "cardno", "0" } };
@@ -46,7 +37,7 @@ namespace Tests
             Assert.Equal("Gate1", DeviceMgr.GetDeviceBySN(sn).name);
             Assert.Contains(sn, Program.sns);
             Assert.Equal(new[] { "Gate1" }, Helpers.Get<ListView>(form, "lv_device").Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text));
-            Assert.Equal(new[] { "DATA QUERY tablename=user,fielddesc=*" }, Commands());
+            Assert.Equal(new[] { "DATA QUERY tablename=user,fielddesc=*" }, Helpers.Commands(sn));
         }
 
         [Fact]
@@ -78,14 +69,14 @@ namespace Tests
             Assert.Equal(1, person.count);
             Assert.True((DateTime.Now - person.lastTimeAppear).TotalMinutes < 1);
             Assert.Equal(States.Vao, AppearMgr.GetLastAppear(person.id).state);
-            Assert.Equal(new[] { "CONTROL DEVICE 01020105", "CONTROL DEVICE 01040107" }, Commands());
+            Assert.Equal(new[] { "CONTROL DEVICE 01020105", "CONTROL DEVICE 01040107" }, Helpers.Commands(sn));
 
             Raise(form, new AccessControlEventArgs() { action = BoardActions.Checkin, pin = "20261213170000-5.jpg", userID = "5" });
             person = PersonMgr.GetPersonByZkIDAndDeviceSN("5", sn);
             Assert.Equal(States.Ra, person.state);
             Assert.Equal(2, person.count);
             Assert.Equal(States.Ra, AppearMgr.GetLastAppear(person.id).state);
-            Assert.Equal(2, Commands().Count);
+            Assert.Equal(2, Helpers.Commands(sn).Count);
             Assert.Equal("Ca sáng", person.note);
         }
 
@@ -112,7 +103,7 @@ namespace Tests
             {
                 option.Show();
                 Helpers.Get<Button>(option, "btn_relay3").PerformClick();
-                Assert.Equal(new[] { "CONTROL DEVICE 01030103" }, Commands());
+                Assert.Equal(new[] { "CONTROL DEVICE 01030103" }, Helpers.Commands(sn));
                 // A test leaves the options open and unsaved.
                 Assert.Equal(DialogResult.None, option.DialogResult);
             }

@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ElsaFen;
 using TallaLor;
 using TGMTcs;
 using Xunit;
@@ -63,6 +65,18 @@ namespace Tests
         {
             Application.DoEvents();
             return Get<DataGridView>(form, "dgv_person").Rows.Cast<DataGridViewRow>().Select(row => (string)row.Cells[4].Value).ToArray();
+        }
+
+        /// <summary>
+        /// The commands queued for the board, each without its "C:id:" head, and takes them off.
+        /// </summary>
+        public static List<string> Commands(string sn)
+        {
+            List<string> commands = new List<string>();
+            ZkPushCommand command;
+            while (ZkPushCommandQueue.TryDequeue(sn, out command))
+                commands.Add(command.BuildPlainCommand().Split(new[] { ':' }, 3)[2]);
+            return commands;
         }
 
         public static T Get<T>(object owner, string name)

@@ -132,10 +132,6 @@ namespace Tests
             ZkControlService.QueryRecord(sn, ZkPushTable.Transaction, "*", "Pin=5");
             ZkControlService.CountRecord(sn, ZkPushTable.Holiday);
 
-            List<string> texts = new List<string>();
-            ZkPushCommand command;
-            while (ZkPushCommandQueue.TryDequeue(sn, out command))
-                texts.Add(command.BuildPlainCommand().Substring(command.BuildPlainCommand().IndexOf(':', 2) + 1));
             Assert.Equal(new[] {
                 "CONTROL DEVICE 01010103",
                 "CONTROL DEVICE 01020100",
@@ -149,7 +145,7 @@ namespace Tests
                 "DATA QUERY tablename=user,fielddesc=*",
                 "DATA QUERY tablename=transaction,fielddesc=*,filter=Pin=5",
                 "DATA COUNT tablename=holiday ",
-            }, texts);
+            }, Helpers.Commands(sn));
         }
 
         [Fact]
