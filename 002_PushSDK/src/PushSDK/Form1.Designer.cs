@@ -17,7 +17,7 @@ namespace PushSDK
         {
             this.components = new System.ComponentModel.Container();
             this.btn_relay1 = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
+            this.btn_restart = new System.Windows.Forms.Button();
             this.btn_relay2 = new System.Windows.Forms.Button();
             this.btn_relay3 = new System.Windows.Forms.Button();
             this.btn_relay4 = new System.Windows.Forms.Button();
@@ -44,15 +44,15 @@ namespace PushSDK
             this.btn_relay1.UseVisualStyleBackColor = true;
             this.btn_relay1.Click += new System.EventHandler(this.btn_relay1_Click);
             // 
-            // button2
+            // btn_restart
             // 
-            this.button2.Location = new System.Drawing.Point(618, 365);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(75, 23);
-            this.button2.TabIndex = 1;
-            this.button2.Text = "restart";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.btn_restart.Location = new System.Drawing.Point(618, 365);
+            this.btn_restart.Name = "btn_restart";
+            this.btn_restart.Size = new System.Drawing.Size(75, 23);
+            this.btn_restart.TabIndex = 1;
+            this.btn_restart.Text = "restart";
+            this.btn_restart.UseVisualStyleBackColor = true;
+            this.btn_restart.Click += new System.EventHandler(this.btn_restart_Click);
             // 
             // btn_relay2
             // 
@@ -196,7 +196,7 @@ namespace PushSDK
             this.Controls.Add(this.btn_relay4);
             this.Controls.Add(this.btn_relay3);
             this.Controls.Add(this.btn_relay2);
-            this.Controls.Add(this.button2);
+            this.Controls.Add(this.btn_restart);
             this.Controls.Add(this.btn_relay1);
             this.Name = "Form1";
             this.Text = "Form1";
@@ -206,7 +206,7 @@ namespace PushSDK
         }
 
         private System.Windows.Forms.Button btn_relay1;
-        private System.Windows.Forms.Button button2;
+        private System.Windows.Forms.Button btn_restart;
         private System.Windows.Forms.Button btn_relay2;
         private System.Windows.Forms.Button btn_relay3;
         private System.Windows.Forms.Button btn_relay4;

@@ -93,7 +93,7 @@ namespace PushSDK
             return guid.Substring(0, 10);
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void btn_restart_Click(object sender, EventArgs e)
         {
             if (string.IsNullOrEmpty(sn))
             {
@@ -110,7 +110,7 @@ namespace PushSDK
 
             timeFromLastRequestSeconds = (int)(DateTime.Now - lastRequest).TotalSeconds;
 
-            if (lastRequest == DateTime.MinValue || timeFromLastRequestSeconds > (int)(5))
+            if (lastRequest == DateTime.MinValue || timeFromLastRequestSeconds > 5)
             {
                 lbl_lastRequest.ForeColor = Color.Red;
             }

@@ -73,13 +73,13 @@ namespace PushSDK
                 var onBoardError = new AccessControlEventArgs();
                 if (onBoardEvent != null)
                 {
-                    onBoardError.action = "BoardError";
+                    onBoardError.action = BoardActions.BoardError;
                     onBoardError.error = "Device not connected yet!";
                     onBoardEvent(this, onBoardError);
                 }
                 return;
             }
-            ElsaFen.ZkControlService.OpenDoor(sn, byte.Parse(doorId.ToString()), byte.Parse(openSeconds.ToString()));
+            ZkControlService.OpenDoor(sn, Convert.ToByte(doorId), Convert.ToByte(openSeconds));
         }
 
         public void CloseDoor(string sn, int doorId)
@@ -89,13 +89,13 @@ namespace PushSDK
                 var onBoardError = new AccessControlEventArgs();
                 if (onBoardEvent != null)
                 {
-                    onBoardError.action = "BoardError";
+                    onBoardError.action = BoardActions.BoardError;
                     onBoardError.error = "Device not connected yet!";
                     onBoardEvent(this, onBoardError);
                 }
                 return;
             }
-            ElsaFen.ZkControlService.CloseDoor(sn, byte.Parse(doorId.ToString()));
+            ZkControlService.CloseDoor(sn, Convert.ToByte(doorId));
         }
 
         private void HandleRequest(HttpListenerContext ctx)
@@ -156,10 +156,10 @@ namespace PushSDK
                 try { ctx.Response.StatusCode = 500; ctx.Response.Close(); } catch { ctx.Response.Abort(); }
                 if (onBoardEvent != null)
                 {
-                    var onBoardErrorTemp = new AccessControlEventArgs();
-                    onBoardErrorTemp.action = "BoardError";
-                    onBoardErrorTemp.error = ex.Message;
-                    onBoardEvent(this, onBoardErrorTemp);
+                    var onBoardError = new AccessControlEventArgs();
+                    onBoardError.action = BoardActions.BoardError;
+                    onBoardError.error = ex.Message;
+                    onBoardEvent(this, onBoardError);
                 }
             }
         }
@@ -173,7 +173,7 @@ namespace PushSDK
             // Parse all key=value pairs
             string serial = req.QueryString["SN"];
 
-            registryCodes[serial] = Guid.NewGuid().ToString("N").Substring(0, 10); ;
+            registryCodes[serial] = Guid.NewGuid().ToString("N").Substring(0, 10);
 
             var pairs = body.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             foreach (var pair in pairs)
@@ -197,7 +197,7 @@ namespace PushSDK
             sessionIDs[serial] = sessionId;
 
             // Respond with registry code
-            var responseText = $"RegistryCode=" + registryCodes[serial];
+            var responseText = "RegistryCode=" + registryCodes[serial];
             var responseBytes = Encoding.UTF8.GetBytes(responseText);
 
             res.StatusCode = 200;
@@ -208,7 +208,7 @@ namespace PushSDK
 
             var boardName = deviceRegistryDatas.ContainsKey(serial) && deviceRegistryDatas[serial].ContainsKey("~DeviceName") ? deviceRegistryDatas[serial]["~DeviceName"] : "";
             var onBoardRegistry = new AccessControlEventArgs();
-            onBoardRegistry.action = "Registry";
+            onBoardRegistry.action = BoardActions.Registry;
             onBoardRegistry.boardState = state;
             onBoardRegistry.sn = serial;
             onBoardRegistry.deviceName = boardName;
@@ -219,23 +219,22 @@ namespace PushSDK
         {
             string serial = req.QueryString["SN"];
 
-            string configInfo = "";
-            configInfo = $"ServerVersion=0.0.1\r\n";
-            configInfo += $"ServerName=Alrolor\r\n";
+            string configInfo = "ServerVersion=0.0.1\r\n";
+            configInfo += "ServerName=Alrolor\r\n";
             // A board that pushes before it registers gets the configuration with these left empty.
             deviceRegistryDatas.TryGetValue(serial, out var registryData);
             string pushVersion = null;
             registryData?.TryGetValue("PushVersion", out pushVersion);
             sessionIDs.TryGetValue(serial, out var sessionID);
             configInfo += $"PushVersion={pushVersion}\r\n";
-            configInfo += $"ErrorDelay=60\r\n";
-            configInfo += $"RequestDelay=2\r\n";
-            configInfo += $"TransTimes=00:00;14:00\r\n";
-            configInfo += $"TransInterval=1\r\n";
-            configInfo += $"TransTables=User Transaction\r\n";
-            configInfo += $"Realtime=1\r\n";
-            configInfo += $"SessionID=" + sessionID + "\r\n";
-            configInfo += $"TimeoutSec=10\r\n";
+            configInfo += "ErrorDelay=60\r\n";
+            configInfo += "RequestDelay=2\r\n";
+            configInfo += "TransTimes=00:00;14:00\r\n";
+            configInfo += "TransInterval=1\r\n";
+            configInfo += "TransTables=User Transaction\r\n";
+            configInfo += "Realtime=1\r\n";
+            configInfo += "SessionID=" + sessionID + "\r\n";
+            configInfo += "TimeoutSec=10\r\n";
 
             var bytes = Encoding.UTF8.GetBytes(configInfo);
 
@@ -291,7 +290,7 @@ namespace PushSDK
             }
             else
             {
-                WriteText(res, $"OK");
+                WriteText(res, "OK");
             }
         }
 
@@ -299,7 +298,7 @@ namespace PushSDK
         {
             var url = req.Url.AbsolutePath.ToLower();
 
-            System.Console.WriteLine($"Request URL: {req.Url}");
+            Console.WriteLine($"Request URL: {req.Url}");
             var queryParams = HttpUtility.ParseQueryString(req.Url.Query);
             string serialNumber = queryParams["SN"];
             string tableName = queryParams["table"];
@@ -350,7 +349,7 @@ namespace PushSDK
                         }
                     }
                     var accessControlEventArgs = new AccessControlEventArgs();
-                    accessControlEventArgs.action = "Checkin";
+                    accessControlEventArgs.action = BoardActions.Checkin;
                     accessControlEventArgs.pin = pin;
                     accessControlEventArgs.base64Image = imgBase64;
                     accessControlEventArgs.userID = userID;
@@ -435,7 +434,7 @@ namespace PushSDK
                         if (!String.IsNullOrEmpty(cardNumber))
                         {
                             var cardAppeared = new AccessControlEventArgs();
-                            cardAppeared.action = "CardAppear";
+                            cardAppeared.action = BoardActions.CardAppear;
                             cardAppeared.cardNumber = cardNumber;
                             cardAppeared.cardState = cardState;
                             cardAppeared.eventCode = eventCode;
@@ -444,7 +443,7 @@ namespace PushSDK
                             onBoardEvent(this, cardAppeared);
                         } else if (eventCode == 202){
                             var buttonPressed = new AccessControlEventArgs();
-                            buttonPressed.action = "ButtonPressed";
+                            buttonPressed.action = BoardActions.ButtonPressed;
                             buttonPressed.eventCode = eventCode;
                             buttonPressed.readerID = eventAddress;
                             buttonPressed.boardState = state;
@@ -452,7 +451,7 @@ namespace PushSDK
                         } else if(eventCode == 105)
                         {
                             var networkDisconnected = new AccessControlEventArgs();
-                            networkDisconnected.action = "BoardError";
+                            networkDisconnected.action = BoardActions.BoardError;
                             networkDisconnected.error = "Network disconnected";
                             networkDisconnected.eventCode = eventCode;
                             networkDisconnected.readerID = eventAddress;
@@ -505,7 +504,7 @@ namespace PushSDK
                 if (onBoardEvent != null)
                 {
                     var countGlobal = new AccessControlEventArgs();
-                    countGlobal.action = "Count";
+                    countGlobal.action = BoardActions.Count;
                     countGlobal.TableName = tableName;
                     countGlobal.Count = count;
                     countGlobal.boardState = state;
@@ -553,7 +552,7 @@ namespace PushSDK
                     if (onBoardEvent != null)
                     {
                         var query = new AccessControlEventArgs();
-                        query.action = "Query";
+                        query.action = BoardActions.Query;
                         query.TableName = tableName;
                         query.QueryData = users;
                         query.boardState = state;
@@ -561,10 +560,7 @@ namespace PushSDK
                         onBoardEvent(this, query);
                     }
                 }
-                int left = users.Count()>0?users.Count():0;
-                string msg = $"{tableName}={left}";
-
-                WriteText(res, msg);
+                WriteText(res, $"{tableName}={users.Count}");
                 res.Close();
                 return;
             }
@@ -603,13 +599,13 @@ namespace PushSDK
 
         public void UpdateRecord(
             string sn,
-            ElsaFen.ZkPushTable table,
+            ZkPushTable table,
             Dictionary<string, string> fields)
         {
             if (string.IsNullOrEmpty(sn))
             {
                 var onBoardError = new AccessControlEventArgs();
-                onBoardError.action = "BoardError";
+                onBoardError.action = BoardActions.BoardError;
                 onBoardError.error = "Device not connected yet!";
                 onBoardEvent?.Invoke(this, onBoardError);
 
@@ -620,13 +616,13 @@ namespace PushSDK
 
         public void UpdateRecord(
             string sn, 
-            ElsaFen.ZkPushTable table, 
+            ZkPushTable table, 
             string payload)
         {
             if (string.IsNullOrEmpty(sn))
             {
                 var onBoardError = new AccessControlEventArgs();
-                onBoardError.action = "BoardError";
+                onBoardError.action = BoardActions.BoardError;
                 onBoardError.error = "Device not connected yet!";
                 onBoardEvent?.Invoke(this, onBoardError);
 
@@ -637,13 +633,13 @@ namespace PushSDK
 
         public void DeleteRecord(
             string sn, 
-            ElsaFen.ZkPushTable table,
+            ZkPushTable table,
             string conditions)
         {
             if (string.IsNullOrEmpty(sn))
             {
                 var onBoardError = new AccessControlEventArgs();
-                onBoardError.action = "BoardError";
+                onBoardError.action = BoardActions.BoardError;
                 onBoardError.error = "Device not connected yet!";
                 onBoardEvent?.Invoke(this, onBoardError);
 
@@ -654,14 +650,14 @@ namespace PushSDK
 
         public void QueryRecord(
             string sn,
-            ElsaFen.ZkPushTable table,
+            ZkPushTable table,
             string fields = "*",
             string filter = "")
         {
             if (string.IsNullOrEmpty(sn))
             {
                 var onBoardError = new AccessControlEventArgs();
-                onBoardError.action = "BoardError";
+                onBoardError.action = BoardActions.BoardError;
                 onBoardError.error = "Device not connected yet!";
                 onBoardEvent?.Invoke(this, onBoardError);
 
@@ -672,13 +668,13 @@ namespace PushSDK
 
         public void CountRecord(
             string sn, 
-            ElsaFen.ZkPushTable table, 
+            ZkPushTable table, 
             string conditions = "")
         {
             if (string.IsNullOrEmpty(sn))
             {
                 var onBoardError = new AccessControlEventArgs();
-                onBoardError.action = "BoardError";
+                onBoardError.action = BoardActions.BoardError;
                 onBoardError.error = "Device not connected yet!";
                 onBoardEvent?.Invoke(this, onBoardError);
 
