@@ -18,7 +18,7 @@ namespace TallaLor
         /// </summary>
         public static DataTable LoadDevices()
         {
-            string sqlStr = string.Format(@"select * from Device where isDeleted='0'");
+            string sqlStr = @"select * from Device where isDeleted='0'";
             DataSet ds = TGMTsqlite.GetInstance().LoadData(sqlStr);
             if (ds == null) return null;
             return ds.Tables[0];
@@ -54,13 +54,12 @@ namespace TallaLor
             DataTable dt = ds.Tables[0];
             if (dt.Rows.Count == 0) return null;
             DataRow row = dt.Rows[0];
-            Device Device = new Device()
+            return new Device()
             {
                 id = int.Parse(row["id"].ToString()),
                 sn = row["sn"].ToString(),
                 name = row["name"].ToString(),
             };
-            return Device;
         }
 
         /// <summary>
@@ -76,12 +75,11 @@ namespace TallaLor
             DataTable dt = ds.Tables[0];
             if (dt.Rows.Count == 0) return null;
             DataRow row = dt.Rows[0];
-            Device Device = new Device()
+            return new Device()
             {
                 id = int.Parse(row["id"].ToString()),
                 name = row["name"].ToString(),
             };
-            return Device;
         }
     }
 }

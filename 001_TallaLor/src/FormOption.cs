@@ -35,13 +35,11 @@ namespace TallaLor
             chk_enableDailyReport.Checked = txt_reportHour.Enabled = txt_outputDir.Enabled = Program.enableDailyReport;
             // The pickers show only HH:mm, so only today's date plus the stored hour and minute
             // matters; hour 17, minute 30 gives 17:30 today.
-            DateTime reportTime = DateTime.Today.AddHours(Program.reportHour).AddMinutes(Program.reportMinute);
-            txt_reportHour.Value = reportTime;
+            txt_reportHour.Value = DateTime.Today.AddHours(Program.reportHour).AddMinutes(Program.reportMinute);
             txt_outputDir.Text = Program.outputDir;
 
             chk_autoCheckout.Checked = txt_checkoutHour.Enabled = Program.autoCheckout;
-            DateTime checkoutHour = DateTime.Today.AddHours(Program.checkoutHour).AddMinutes(Program.checkoutMinute);
-            txt_checkoutHour.Value = checkoutHour;
+            txt_checkoutHour.Value = DateTime.Today.AddHours(Program.checkoutHour).AddMinutes(Program.checkoutMinute);
         }
 
         private void btn_save_Click(object sender, EventArgs e)

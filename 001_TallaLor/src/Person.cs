@@ -138,7 +138,7 @@ namespace TallaLor
 
         public void Save()
         {
-            SQLiteCommand insertCommand;
+            SQLiteCommand command;
             if (this.id == -1)
             {
                 string insertStr = @"
@@ -156,7 +156,7 @@ namespace TallaLor
                     @timeCreate, @timeUpdate,
                     @personGroup_id, @personGroup, @note, @zkid, @avatar, @deviceSN
                 )";
-                insertCommand = new SQLiteCommand(insertStr, TGMTsqlite.GetInstance().GetConnection());
+                command = new SQLiteCommand(insertStr, TGMTsqlite.GetInstance().GetConnection());
             }
             else
             {
@@ -182,44 +182,44 @@ namespace TallaLor
                     avatar=@avatar,
                     deviceSN=@deviceSN
                 WHERE id=@id";
-                insertCommand = new SQLiteCommand(updateStr, TGMTsqlite.GetInstance().GetConnection());
+                command = new SQLiteCommand(updateStr, TGMTsqlite.GetInstance().GetConnection());
             }
-            insertCommand.Parameters.AddWithValue("@CCCD", this.CCCD);
-            insertCommand.Parameters.AddWithValue("@CMND", this.CMND);
-            insertCommand.Parameters.AddWithValue("@fullName", this.fullName);
-            insertCommand.Parameters.AddWithValue("@fullName_ascii", this.fullName_ascii);
+            command.Parameters.AddWithValue("@CCCD", this.CCCD);
+            command.Parameters.AddWithValue("@CMND", this.CMND);
+            command.Parameters.AddWithValue("@fullName", this.fullName);
+            command.Parameters.AddWithValue("@fullName_ascii", this.fullName_ascii);
             // Dates are stored as "yyyy-MM-dd HH:mm:ss" text, which the row constructor reads back
             // with DateTime.Parse.
-            insertCommand.Parameters.AddWithValue("@birthday", this.birthday.ToString("yyyy-MM-dd HH:mm:ss"));
-            insertCommand.Parameters.AddWithValue("@gender", this.gender);
-            insertCommand.Parameters.AddWithValue("@address", this.address);
-            insertCommand.Parameters.AddWithValue("@lastTimeAppear", this.lastTimeAppear.ToString("yyyy-MM-dd HH:mm:ss"));
-            insertCommand.Parameters.AddWithValue("@count", this.count);
-            insertCommand.Parameters.AddWithValue("@state", this.state);
-            insertCommand.Parameters.AddWithValue("@phone", this.phone);
-            insertCommand.Parameters.AddWithValue("@timeCreate", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
-            insertCommand.Parameters.AddWithValue("@timeUpdate", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
-            insertCommand.Parameters.AddWithValue("@personGroup_id", this.personGroup_id);
-            insertCommand.Parameters.AddWithValue("@personGroup", this.personGroup);
-            insertCommand.Parameters.AddWithValue("@note", this.note);
-            insertCommand.Parameters.AddWithValue("@zkid", this.zkid);
-            insertCommand.Parameters.AddWithValue("@id", this.id);
-            insertCommand.Parameters.AddWithValue("@isDeleted", this.isDeleted);
-            insertCommand.Parameters.AddWithValue("@avatar", this.avatar);
-            insertCommand.Parameters.AddWithValue("@deviceSN", this.deviceSN);
+            command.Parameters.AddWithValue("@birthday", this.birthday.ToString("yyyy-MM-dd HH:mm:ss"));
+            command.Parameters.AddWithValue("@gender", this.gender);
+            command.Parameters.AddWithValue("@address", this.address);
+            command.Parameters.AddWithValue("@lastTimeAppear", this.lastTimeAppear.ToString("yyyy-MM-dd HH:mm:ss"));
+            command.Parameters.AddWithValue("@count", this.count);
+            command.Parameters.AddWithValue("@state", this.state);
+            command.Parameters.AddWithValue("@phone", this.phone);
+            command.Parameters.AddWithValue("@timeCreate", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+            command.Parameters.AddWithValue("@timeUpdate", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+            command.Parameters.AddWithValue("@personGroup_id", this.personGroup_id);
+            command.Parameters.AddWithValue("@personGroup", this.personGroup);
+            command.Parameters.AddWithValue("@note", this.note);
+            command.Parameters.AddWithValue("@zkid", this.zkid);
+            command.Parameters.AddWithValue("@id", this.id);
+            command.Parameters.AddWithValue("@isDeleted", this.isDeleted);
+            command.Parameters.AddWithValue("@avatar", this.avatar);
+            command.Parameters.AddWithValue("@deviceSN", this.deviceSN);
 
 
-            using (insertCommand)
+            using (command)
             {
-                insertCommand.ExecuteNonQuery();
+                command.ExecuteNonQuery();
 
                 // Reads the new rowid on the same connection right after the insert, so later Saves
                 // update this row.
                 if (this.id == -1)
                 {
-                    insertCommand.CommandText = "SELECT last_insert_rowid();";
-                    insertCommand.Parameters.Clear();
-                    this.id = (int)(Int64)insertCommand.ExecuteScalar();
+                    command.CommandText = "SELECT last_insert_rowid();";
+                    command.Parameters.Clear();
+                    this.id = (int)(Int64)command.ExecuteScalar();
                 }
             }
         }

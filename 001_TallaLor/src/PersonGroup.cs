@@ -16,7 +16,7 @@ namespace TallaLor
         /// </summary>
         public static DataTable LoadPersonGroup()
         {
-            string sqlStr = string.Format(@"select * from PersonGroup where isDeleted='0'");
+            string sqlStr = @"select * from PersonGroup where isDeleted='0'";
             DataSet ds = TGMTcs.TGMTsqlite.GetInstance().LoadData(sqlStr);
             if (ds == null) return null;
             return ds.Tables[0];
@@ -44,18 +44,17 @@ namespace TallaLor
         /// </summary>
         public static PersonGroup GetPersonGroup(int personGroupId)
         {
-            string sqlStr = string.Format(@"select * from PersonGroup where isDeleted='0' and id='"+personGroupId.ToString()+"'");
+            string sqlStr = @"select * from PersonGroup where isDeleted='0' and id='"+personGroupId.ToString()+"'";
             DataSet ds = TGMTcs.TGMTsqlite.GetInstance().LoadData(sqlStr);
             if (ds == null) return null;
             DataTable dt = ds.Tables[0];
             if (dt.Rows.Count == 0) return null;
             DataRow row = dt.Rows[0];
-            PersonGroup PersonGroup = new PersonGroup()
+            return new PersonGroup()
             {
                 id = int.Parse(row["id"].ToString()),
                 name = row["name"].ToString(),
             };
-            return PersonGroup;
         }
 
         /// <summary>
@@ -71,12 +70,11 @@ namespace TallaLor
             DataTable dt = ds.Tables[0];
             if (dt.Rows.Count == 0) return null;
             DataRow row = dt.Rows[0];
-            PersonGroup PersonGroup = new PersonGroup()
+            return new PersonGroup()
             {
                 id = int.Parse(row["id"].ToString()),
                 name = row["name"].ToString(),
             };
-            return PersonGroup;
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace TallaLor
         {
             List<Person> persons = new List<Person>();
 
-            string sqlStr = string.Format(@"select * from Person where isDeleted='0'");
+            string sqlStr = @"select * from Person where isDeleted='0'";
 
             if(search != "")
             {
@@ -78,13 +78,12 @@ namespace TallaLor
             DataSet ds = TGMTsqlite.GetInstance().LoadData(sqlStr);
             if (ds == null) return;
             DataTable dt = ds.Tables[0];
-            int nRows = dt.Rows.Count;
-            if (nRows == 0) return;
+            if (dt.Rows.Count == 0) return;
         }
 
         public int GetPersonIdx()
         {
-            string sqlStr = string.Format(@"select personID from User where email='admin'");
+            string sqlStr = @"select personID from User where email='admin'";
             DataSet ds = TGMTsqlite.GetInstance().LoadData(sqlStr);
             if (ds == null) return 0;
             DataTable dt = ds.Tables[0];
